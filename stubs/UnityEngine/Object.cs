@@ -97,6 +97,12 @@ namespace UnityEngine
                 components.ToList().ForEach(c => c.Wake());
                 return;
             }
+            End();
+        }
+
+        // Its coroutines stop and its contacts end.
+        void End()
+        {
             Coroutine.running.RemoveAll(r => r.owner.gameObject == this);
             Physics2D.Leave(this);
         }
@@ -109,8 +115,7 @@ namespace UnityEngine
             }
             base.Remove();
             all.Remove(this);
-            Coroutine.running.RemoveAll(r => r.owner.gameObject == this);
-            Physics2D.Leave(this);
+            End();
             components.ForEach(c => c.destroyed = true);
             all.Where(g => g.transform.parent == transform).ToList().ForEach(g => g.Remove());
         }

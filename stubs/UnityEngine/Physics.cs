@@ -126,12 +126,13 @@ namespace UnityEngine
             {
                 foreach (Collider2D b in colliders.Where(b => a.id < b.id && a.gameObject != b.gameObject))
                 {
-                    if (a.Meets(b.centre, b.radius) && touching.Add((a, b)))
+                    bool meets = a.Meets(b.centre, b.radius);
+                    if (meets && touching.Add((a, b)))
                     {
                         Tell(a, b, true);
                         Tell(b, a, true);
                     }
-                    else if (!a.Meets(b.centre, b.radius) && touching.Remove((a, b)))
+                    else if (!meets && touching.Remove((a, b)))
                     {
                         Tell(a, b, false);
                         Tell(b, a, false);
