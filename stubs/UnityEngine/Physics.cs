@@ -82,14 +82,15 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        static IEnumerable<Collider2D> Colliders(int layerMask = -1)
+        // The components of that kind on active objects of those layers.
+        static IEnumerable<T> Live<T>(int layerMask = -1)
         {
-            return GameObject.all.Where(g => g.activeSelf && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.components.OfType<Collider2D>());
+            return GameObject.all.Where(g => g.activeSelf && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.components.OfType<T>());
         }
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
         {
-            return Colliders(layerMask).FirstOrDefault(c => c.Meets(point, radius));
+            return Live<Collider2D>(layerMask).FirstOrDefault(c => c.Meets(point, radius));
         }
 
         // The nearest collider that the segment from origin meets; one around origin is met at once.
@@ -98,7 +99,7 @@ namespace UnityEngine
             RaycastHit2D hit = new RaycastHit2D();
             float nearest = distance;
             Vector2 d = direction.normalized;
-            foreach (Collider2D c in Colliders(layerMask))
+            foreach (Collider2D c in Live<Collider2D>(layerMask))
             {
                 Vector2 m = origin - c.centre;
                 float along = m.x * d.x + m.y * d.y;
@@ -117,11 +118,11 @@ namespace UnityEngine
         // One fixed step: bodies move, then each pair of colliders that begins to touch is told.
         internal static void Step()
         {
-            foreach (Rigidbody2D body in GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in Live<Rigidbody2D>().ToList())
             {
                 body.Move();
             }
-            Collider2D[] colliders = Colliders().ToArray();
+            Collider2D[] colliders = Live<Collider2D>().ToArray();
             foreach (Collider2D a in colliders)
             {
                 foreach (Collider2D b in colliders.Where(b => a.id < b.id && a.gameObject != b.gameObject))
