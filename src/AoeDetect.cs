@@ -1,5 +1,5 @@
 /*
- * Deals 20 damage to the PlayerHealth on any collider that collides with this object.
+ * Deals 20 damage to the PlayerHealth on any collider that collides with this object and has one.
  */
 using UnityEngine;
 
@@ -7,7 +7,7 @@ public class AoeDetect : MonoBehaviour
 {
     private void OnCollisionEnter2D(Collision2D other)
     {
-        if (other.collider)
+        if (other.collider && other.collider.GetComponent<PlayerHealth>())
         {
             other.collider.GetComponent<PlayerHealth>().TakingDamage(20);
         }

@@ -40,8 +40,13 @@ public class BossHealth : MonoBehaviour
     public void AttackedBy(int damageAmount)
     {
         //Take the boss Health Points --> Damage Amount
+        if(CurrentHealth <= 0)
+        {
+            return;
+        }
         if(damageAmount >= CurrentHealth)
         {
+            CurrentHealth = 0;
             healthbar.SetHealth(0);
             BossEliminated();
         }

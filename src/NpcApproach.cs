@@ -61,6 +61,10 @@ public class NpcApproach : MonoBehaviour
             }
  
         }
+        else
+        {
+            Npc_body.velocity = Vector2.zero;
+        }
       
     }
 

@@ -51,16 +51,16 @@ public class PlayerHealth : MonoBehaviour
             }
         }
 
-        // Shield only starts while not already invincible, and each activation costs only one
-        // frame of deltaTime from ShieldEnergy.
+        // Shield only starts while not already invincible; it lasts while the key is held, each
+        // frame costing that frame's deltaTime from ShieldEnergy.
         if (Input.GetKey(KeyCode.Space)) {
             if (IsInvincible) { return; }
 
             if (!IsInvincible && ShieldEnergy > 0)
             {
-                // Shield reuses the invincibility timer, which still holds whatever value is left
-                // over from the last countdown.
+                // Shield reuses the invincibility timer, run down to end with the next frame.
                 IsInvincible = true;
+                InvinciTimer = 0;
                 ShieldEnergy -= Time.deltaTime;
             }  
         }

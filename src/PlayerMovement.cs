@@ -15,6 +15,7 @@ public class PlayerMovement : MonoBehaviour
     /// AttackOneCoolDown.
     /// </summary>
     public bool CoolDownOver = true;  //defult setting
+    private bool dialogueKeyReleased;
 
     private Vector2 lookDirection = new Vector2(1, 0);
 
@@ -76,6 +77,12 @@ public class PlayerMovement : MonoBehaviour
         {
             Attack_1(AimAngle.normalized);
         }
+
+        // Key-up is read once per frame here and kept until the next physics step uses it.
+        if (Input.GetKeyUp(KeyCode.E))
+        {
+            dialogueKeyReleased = true;
+        }
     }
 
      private void FixedUpdate()
@@ -87,9 +94,9 @@ public class PlayerMovement : MonoBehaviour
 
         player_body.MovePosition(position);
 
-        // Key-up checks in FixedUpdate can be missed when a frame has no physics step.
-        if (Input.GetKeyUp(KeyCode.E))
+        if (dialogueKeyReleased)
         {
+            dialogueKeyReleased = false;
             // Dialogue ray starts at the player's next position and reaches 1.5 units toward the
             // facing, hitting only the Npc layer.
             RaycastHit2D hit = Physics2D.Raycast(position, lookDirection, 1.5f, LayerMask.GetMask("Npc"));  //Press E to start dialogue triggered by raycast2D.

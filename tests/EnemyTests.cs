@@ -18,6 +18,9 @@ public class EnemyTests : Stage
         slime.transform.position = new Vector3(1, -3);
         Run(1);
         Assert.Equal(Vector2.up, body.velocity);
+        slime.transform.position = new Vector3(1, -5);
+        Run(1);
+        Assert.Equal(Vector2.zero, body.velocity);
     }
 
     [Fact]
@@ -96,6 +99,7 @@ public class EnemyTests : Stage
         GameObject player = Player();
         GameObject boss = Scenes.Boss(player, 3, 0);
         GameObject aoe = GameObject.Find("AoE");
+        Scenes.Body("Rock", 0.5f, 0, 0.2f);
         Run(1);
         Assert.True(boss.GetComponent<Animator>().GetBool("BossAoe"));
         Assert.False(aoe.activeSelf);
@@ -109,6 +113,7 @@ public class EnemyTests : Stage
         Assert.False(aoe.activeSelf);
         Run(70);
         Assert.Equal(60, Bar(player));
+        Assert.DoesNotContain("NullReferenceException", log.ToString());
     }
 
     [Fact]

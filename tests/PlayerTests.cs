@@ -120,7 +120,7 @@ public class PlayerTests : Stage
         GameObject player = Player();
         PlayerHealth health = player.GetComponent<PlayerHealth>();
         Run(1);
-        Run(60, KeyCode.Space);
+        Run(30, KeyCode.Space);
         Assert.True(health.IsInvincible);
         Assert.InRange(health.ShieldEnergy, 0.1f, 0.9f);
         Assert.Equal(health.ShieldEnergy, health.energybar.slider.value);
@@ -247,16 +247,16 @@ public class PlayerTests : Stage
         GameObject npc = Scenes.Body("Villager", 1.8f, 0, 0.5f);
         npc.AddComponent<DIalogueTrigger>().dialogue = new DIalogue { name = "Ann", sentences = new[] { "Hi", "Bye" } };
         Run(1, KeyCode.E);
-        Run(1);
+        Run(2);
         Assert.False(box.GetBool("DBIsOpen"));
         npc.layer = LayerMask.NameToLayer("Npc");
         npc.transform.position = new Vector3(2.1f, 0);
         Run(1, KeyCode.E);
-        Run(1);
+        Run(2);
         Assert.False(box.GetBool("DBIsOpen"));
         npc.transform.position = new Vector3(1.8f, 0);
         Run(1, KeyCode.E);
-        Run(1);
+        Run(2);
         Assert.True(box.GetBool("DBIsOpen"));
         Assert.Equal("Ann", dialogue.nameText.text);
         Assert.Equal("H", dialogue.dialogueText.text);
@@ -268,5 +268,10 @@ public class PlayerTests : Stage
         dialogue.DisplayNextSentence();
         Assert.False(box.GetBool("DBIsOpen"));
         Assert.Contains("the End", log.ToString());
+        Host.FrameTime = 0.01f;
+        Run(1);
+        Run(1, KeyCode.E);
+        Run(2);
+        Assert.True(box.GetBool("DBIsOpen"));
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for Unity: the host's part. It runs frames of 0.02 s, builds the scene registered for a
-// build index, holds the keys and the mouse that the player gives, and starts afresh.
+// Stand-in for Unity: the host's part. It runs frames of FrameTime (0.02 s unless set) with a
+// physics step for each 0.02 s they pass, builds the scene registered for a build index, holds
+// the keys and the mouse that the player gives, and starts afresh.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,9 @@ namespace UnityEngine
         internal static readonly Dictionary<Object, double> destroys = new Dictionary<Object, double>();
         internal static int frame;
         internal static int? pending;
+        static double fixedDue;
+
+        public static float FrameTime { get; set; } = 0.02f;
 
         public static int Scene { get; private set; } = -1;
         public static IEnumerable<GameObject> Objects => GameObject.all.Where(g => g.activeSelf);
@@ -31,6 +35,8 @@ namespace UnityEngine
             Input.last.Clear();
             pending = null;
             Scene = -1;
+            FrameTime = 0.02f;
+            fixedDue = 0;
         }
 
         public static void Load(int buildIndex)
@@ -40,18 +46,22 @@ namespace UnityEngine
             scenes[buildIndex]();
         }
 
-        // Start where due, FixedUpdate and the physics step, Update, coroutines, destroys, a load.
+        // Start where due, FixedUpdate and the physics step as often as due, Update, coroutines,
+        // destroys, a load.
         public static void Frame()
         {
             frame++;
-            Time.deltaTime = 0.02f * Time.timeScale;
-            Time.now += Time.deltaTime;
+            float delta = FrameTime * Time.timeScale;
+            Time.deltaTime = delta;
+            Time.now += delta;
             Each("Start");
-            if (Time.timeScale > 0)
+            for (fixedDue += delta; fixedDue > 0.02 - 1e-5; fixedDue -= 0.02)
             {
+                Time.deltaTime = 0.02f;
                 Each("FixedUpdate");
                 Physics2D.Step();
             }
+            Time.deltaTime = delta;
             Each("Update");
             Coroutine.Resume();
             foreach (KeyValuePair<Object, double> due in destroys.Where(d => d.Value <= Time.now + 1e-4).ToList())
