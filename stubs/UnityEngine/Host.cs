@@ -13,6 +13,7 @@ namespace UnityEngine
         internal static readonly Dictionary<Object, double> destroys = new Dictionary<Object, double>();
         internal static int frame;
         internal static int? pending;
+        const float FixedStep = 0.02f;
         static double fixedDue;
 
         public static float FrameTime { get; set; } = 0.02f;
@@ -55,9 +56,9 @@ namespace UnityEngine
             Time.deltaTime = delta;
             Time.now += delta;
             Each("Start");
-            for (fixedDue += delta; fixedDue > 0.02 - 1e-5; fixedDue -= 0.02)
+            for (fixedDue += delta; fixedDue > FixedStep - 1e-5; fixedDue -= FixedStep)
             {
-                Time.deltaTime = 0.02f;
+                Time.deltaTime = FixedStep;
                 Each("FixedUpdate");
                 Physics2D.Step();
             }
