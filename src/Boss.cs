@@ -92,8 +92,8 @@ public class Boss : MonoBehaviour
 
                 // Damage goes to Attacked_Player directly and lands after the delay even if the
                 // player has left the circle by then.
-                PlayerHealth cooperate = Attacked_Player.GetComponent<PlayerHealth>();
-                StartCoroutine(CausingDamage(cooperate));
+                PlayerHealth playerHealth = Attacked_Player.GetComponent<PlayerHealth>();
+                StartCoroutine(CausingDamage(playerHealth));
 
                 animator.SetTrigger("BossAttack");
                 // Example: an attack at Time.time 10 with attackRate 1.5 blocks the next one until
