@@ -9,11 +9,11 @@ public class HealthBar : MonoBehaviour
 {
     public Slider slider;
 
-    public void SetMaxHealth(int MaxHeatlh)
+    public void SetMaxHealth(int maxHealth)
     {
        
-        slider.maxValue = MaxHeatlh;
-        slider.value = MaxHeatlh;
+        slider.maxValue = maxHealth;
+        slider.value = maxHealth;
     }
     public void SetHealth(int health)
     {
