@@ -53,7 +53,7 @@ public class PlayerMovement : MonoBehaviour
 
         // Aim comes from the mouse in world space relative to the body, independent of
         // lookDirection.
-        MousePos_onPlayer = (Vector2)cvCam.ScreenToWorldPoint(Input.mousePosition);
+        MousePos_onPlayer = cvCam.ScreenToWorldPoint(Input.mousePosition);
         AimAngle = MousePos_onPlayer - player_body.position;
 
         horizontal = Input.GetAxis("Horizontal");
