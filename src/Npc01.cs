@@ -24,7 +24,7 @@ public class Npc01 : MonoBehaviour
         if (collision.gameObject.tag == "Bullet")
         {
             Destroy(this.gameObject);
-            ScoreSystem.instance.ShowScore();
+            ScoreSystem.instance.CountKill();
         }
         if (collision.gameObject.tag == "Player")
         {

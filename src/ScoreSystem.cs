@@ -31,8 +31,7 @@ public class ScoreSystem : MonoBehaviour
         CollectedText.text = "拾取数：" + Collected;
     }
 
-    public void ShowScore() {
-        // Despite the name, this counts a kill.
+    public void CountKill() {
         NpcSlayed++;
     }
 

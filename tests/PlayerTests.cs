@@ -186,7 +186,7 @@ public class PlayerTests : Stage
     public void ScoreShowsKillsAndPickups()
     {
         ScoreSystem score = Scenes.Score();
-        score.ShowScore();
+        score.CountKill();
         score.CollectItem();
         score.CollectItem();
         Run(1);
