@@ -40,19 +40,9 @@ public static class Scenes
         GameObject player = Player(camera);
         Crosshair(camera);
         ScoreSystem score = Score();
-        SaveLoadButtonMove mover = Add<SaveLoadButtonMove>("Save Load Mover");
-        mover.saveButton = Button("Save", -12, 2, score.SaveScore).transform;
-        mover.loadButton = Button("Load", -12, 1, score.LoadScore).transform;
-        mover.moveX = -8;
-        mover.movebackX = -12;
-        mover.ButtonOutTime = 3;
-        Button("Menu", -8, 3, mover.MoveButton);
+        Button("Menu", -8, 3, SaveLoad(score).MoveButton);
 
-        DialogueManager dialogue = Add<DialogueManager>("Dialogue Box", 0, -4);
-        dialogue.animator = dialogue.gameObject.AddComponent<Animator>();
-        dialogue.nameText = Label("Speaker", -3, -3.5f, "");
-        dialogue.dialogueText = Label("Sentence", 0, -4.5f, "");
-        Button("Continue", 4, -4.5f, dialogue.DisplayNextSentence);
+        Button("Continue", 4, -4.5f, DialogueBox().DisplayNextSentence);
         GameObject villager = Body("Villager", 1.6f, 0, 0.5f);
         villager.layer = LayerMask.NameToLayer("Npc");
         villager.AddComponent<DIalogueTrigger>().dialogue = new DIalogue { name = "Villager", sentences = new[] { "Hello there.", "Mind the slimes." } };
@@ -76,9 +66,7 @@ public static class Scenes
         spawner.YSpawnMax = -1;
 
         Body("Medkit", -3, -2, 0.3f).AddComponent<Collectable01>();
-        GameObject battery = Body("Battery", 3, 3, 0.3f, true);
-        battery.AddComponent<Rigidbody2D>();
-        battery.AddComponent<Collectable02>().GoingRight = true;
+        Battery(3, 3, true);
         Body("Wall", 9, 3, 0.5f);
 
         LevelTrigger exit = Body("Exit", -8, 0, 0.5f, true).AddComponent<LevelTrigger>();
@@ -188,6 +176,34 @@ public static class Scenes
         approach.Target = player;
         approach.ChasingSpeed = 1;
         return slime;
+    }
+
+    public static SaveLoadButtonMove SaveLoad(ScoreSystem score)
+    {
+        SaveLoadButtonMove mover = Add<SaveLoadButtonMove>("Save Load Mover");
+        mover.saveButton = Button("Save", -12, 2, score.SaveScore).transform;
+        mover.loadButton = Button("Load", -12, 1, score.LoadScore).transform;
+        mover.moveX = -8;
+        mover.movebackX = -12;
+        mover.ButtonOutTime = 3;
+        return mover;
+    }
+
+    public static DialogueManager DialogueBox()
+    {
+        DialogueManager dialogue = Add<DialogueManager>("Dialogue Box", 0, -4);
+        dialogue.animator = dialogue.gameObject.AddComponent<Animator>();
+        dialogue.nameText = Label("Speaker", -3, -3.5f, "");
+        dialogue.dialogueText = Label("Sentence", 0, -4.5f, "");
+        return dialogue;
+    }
+
+    public static GameObject Battery(float x, float y, bool goingRight)
+    {
+        GameObject battery = Body("Battery", x, y, 0.3f, true);
+        battery.AddComponent<Rigidbody2D>();
+        battery.AddComponent<Collectable02>().GoingRight = goingRight;
+        return battery;
     }
 
     public static ScoreSystem Score()

@@ -155,7 +155,7 @@ public class PlayerTests : Stage
     {
         Scenes.Score();
         PlayerHealth health = Player().GetComponent<PlayerHealth>();
-        GameObject battery = Battery(-2, 0, true);
+        GameObject battery = Scenes.Battery(-2, 0, true);
         Run(31);
         Assert.Equal(-1.4f, battery.transform.position.x, 1);
         Run(35);
@@ -163,23 +163,15 @@ public class PlayerTests : Stage
         Assert.Equal(1.5f, health.ShieldEnergy);
         Assert.Contains("plays energy", log.ToString());
         health.ShieldEnergy = 2;
-        Battery(0, 0.5f, true);
+        Scenes.Battery(0, 0.5f, true);
         Run(2);
         Assert.Equal(2, health.ShieldEnergy);
         Assert.Equal(2, ScoreSystem.Collected);
-        battery = Battery(5, 3, false);
+        battery = Scenes.Battery(5, 3, false);
         Scenes.Body("Wall", 3, 3, 0.5f);
         Run(100);
         Assert.False(battery);
         Assert.Equal(2, ScoreSystem.Collected);
-    }
-
-    static GameObject Battery(float x, float y, bool goingRight)
-    {
-        GameObject battery = Scenes.Body("Battery", x, y, 0.3f, true);
-        battery.AddComponent<Rigidbody2D>();
-        battery.AddComponent<Collectable02>().GoingRight = goingRight;
-        return battery;
     }
 
     [Fact]
@@ -217,12 +209,7 @@ public class PlayerTests : Stage
     [Fact]
     public void SaveAndLoadButtonsSlideOutAndBack()
     {
-        SaveLoadButtonMove mover = Scenes.Add<SaveLoadButtonMove>("Mover");
-        mover.saveButton = Scenes.Make("Save", -12, 2).transform;
-        mover.loadButton = Scenes.Make("Load", -12, 1).transform;
-        mover.moveX = -8;
-        mover.movebackX = -12;
-        mover.ButtonOutTime = 3;
+        SaveLoadButtonMove mover = Scenes.SaveLoad(Scenes.Score());
         Run(1);
         mover.MoveButton();
         Run(50);
@@ -240,10 +227,8 @@ public class PlayerTests : Stage
     public void TalksToAFacedNpcWithinReach()
     {
         Player();
-        DialogueManager dialogue = Scenes.Add<DialogueManager>("Dialogue Box");
-        Animator box = dialogue.animator = dialogue.gameObject.AddComponent<Animator>();
-        dialogue.nameText = Scenes.Label("Speaker", 0, 0, "");
-        dialogue.dialogueText = Scenes.Label("Sentence", 0, 0, "");
+        DialogueManager dialogue = Scenes.DialogueBox();
+        Animator box = dialogue.animator;
         GameObject npc = Scenes.Body("Villager", 1.8f, 0, 0.5f);
         npc.AddComponent<DIalogueTrigger>().dialogue = new DIalogue { name = "Ann", sentences = new[] { "Hi", "Bye" } };
         Run(1, KeyCode.E);
